@@ -1,0 +1,100 @@
+using UnityEngine;
+
+public class waypoints1 : MonoBehaviour {
+
+    public float speed = 2f;
+    private int pathCounter;
+    public int waypoint1;
+
+    private Transform target;   
+
+    public Transform next0;
+    public Transform next;
+    public Transform next1;
+
+    private float inc = 0.3f;
+
+    public float brake;
+    public Quaternion rotation;
+	public Transform temp;
+    private RaycastHit hit;
+
+    public Vector3 fwd;
+
+    // Use this for initialization
+    void Awake() {
+
+        target = next0;
+       
+    }
+
+	void OnCollisionEnter(Collision col){
+		
+		if(col.collider.tag == "stopSign"){
+			PlayerPrefs.SetString("GameOver","Crash");
+			Application.LoadLevel("Game Over");
+		}
+	}
+	
+    void LateUpdate() {
+		
+		speed = PlayerPrefs.GetFloat("speed");
+
+        fwd = transform.TransformDirection(transform.forward);
+        
+		
+		temp = target.GetChild(waypoint1).transform;
+
+
+        if (Physics.Raycast(transform.position + Vector3.up * inc,transform.forward , out hit, 500)) {
+            if (hit.collider.tag == "Collider" || hit.collider.tag == "Traffic" || hit.collider.tag == "truck" || hit.collider.tag == "back" || hit.collider.name == "polySurface5" || hit.collider.name == "polySurface26" || hit.collider.name == "polySurface6" || hit.collider.name == "apolySurface27") {
+			
+				Debug.Log(hit.collider.gameObject.name);
+				move(false);
+            }else if(PlayerPrefs.GetInt("pausemenu") == 0)
+			{
+				move(true);
+			}else{}
+        }else if(PlayerPrefs.GetInt("pausemenu") == 0)
+		{
+			move(true);
+		}else{}
+		
+		
+    }
+
+    void OnTriggerEnter(Collider col){
+			
+			
+			if (col.collider.gameObject == target.GetChild(target.childCount - 1).gameObject) {
+			
+				pathCounter ++;
+			
+				if(pathCounter == 1){
+					target = next;
+				}else if(pathCounter == 2){
+					target = next1;
+				}else{
+					target = next0;
+					pathCounter = 0;	
+				}
+				waypoint1 = 0;
+			}else if(col.collider.tag != "indi" && col.collider.tag != "sign"){
+				waypoint1 ++;
+			}
+	}
+    void move(bool move) {
+        if (move) {
+            
+            rotation = Quaternion.LookRotation(temp.position - transform.position);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 5);
+			
+            transform.Translate(0, 0, (speed * Time.deltaTime));
+        }
+        else {
+
+            brake = GetComponent<Rigidbody>().mass * 4;
+            GetComponent<Rigidbody>().drag = 5;
+        }
+    }
+}
