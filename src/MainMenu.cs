@@ -45,6 +45,7 @@ public class MainMenu : MonoBehaviour
 		if(PlayerPrefs.GetInt("start")!=1)
 		{
 			PlayerPrefs.SetInt("start",1);
+			PlayerPrefs.SetInt("UnlockedLevel",1);
 		}
 	
 	
@@ -88,6 +89,7 @@ public class MainMenu : MonoBehaviour
 		if(mhit.collider.gameObject == feedbackButton.gameObject)
 		{
 			audio.PlayOneShot(adio);
+			SendFeedbackMail();
 		}
 		
 		if(mhit.collider.gameObject == rateusButton)

@@ -65,6 +65,11 @@ public class PauseMenuScript : MonoBehaviour {
 	void Update ()
 	{
 		
+		for(int i=0 ;i<camras.Length;i++)
+		{
+			camras[i].enabled = (i == PlayerPrefs.GetInt("cam"));
+		}
+		
 		// Buttons are hit-tested through the HUD camera, not the main camera.
 		myRay = HudCamera.ScreenPointToRay(Input.mousePosition);
 					
