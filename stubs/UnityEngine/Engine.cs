@@ -4,6 +4,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using static System.Math;
 using Console = System.Console;
 
 namespace UnityEngine
@@ -148,13 +149,15 @@ namespace UnityEngine
 			}
 		}
 
-		// A box: the object's world position and world scale, axis-aligned.
+		// A box of the object's world scale, turned with it: the axis-aligned bounds that hold it.
 		internal (Vector3 min, Vector3 max) bounds
 		{
 			get
 			{
-				var s = transform.lossyScale;
-				var half = new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z)) / 2;
+				var s = transform.lossyScale / 2;
+				var r = transform.rotation;
+				Vector3 x = r * new Vector3(s.x, 0, 0), y = r * new Vector3(0, s.y, 0), z = r * new Vector3(0, 0, s.z);
+				var half = new Vector3(Abs(x.x) + Abs(y.x) + Abs(z.x), Abs(x.y) + Abs(y.y) + Abs(z.y), Abs(x.z) + Abs(y.z) + Abs(z.z));
 				return (transform.position - half, transform.position + half);
 			}
 		}
@@ -200,8 +203,8 @@ namespace UnityEngine
 					inside &= o[i] > lo[i] && o[i] < hi[i];
 					if (dir[i] == 0) { if (o[i] < lo[i] || o[i] > hi[i]) far = -1; continue; }
 					float t1 = (lo[i] - o[i]) / dir[i], t2 = (hi[i] - o[i]) / dir[i];
-					near = System.Math.Max(near, System.Math.Min(t1, t2));
-					far = System.Math.Min(far, System.Math.Max(t1, t2));
+					near = Max(near, Min(t1, t2));
+					far = Min(far, Max(t1, t2));
 				}
 				if (!inside && near <= far && near <= hit.distance)
 					hit = new RaycastHit { collider = c, distance = near };
@@ -431,7 +434,7 @@ namespace UnityEngine
 		public const float frameTime = 1f / 30;
 		public static readonly List<(string name, System.Action build)> scenes = new List<(string, System.Action)>();
 		public static bool quit;
-		internal static readonly List<GameObject> objects = new List<GameObject>();
+		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static int? pending;
 		static readonly Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
