@@ -176,7 +176,6 @@ public static class Scenes
 		// named by its number with four passengers, and the spot at the train's door they walk to.
 		var platforms = new GameObject[7];
 		var targets = new GameObject[7];
-		var passengers = new followTrain[28];
 		for (int i = 0; i < 7; i++)
 		{
 			bool up = i < 4;
@@ -189,14 +188,11 @@ public static class Scenes
 			{
 				var man = Box("man" + i + "_" + j, j / 2 * 0.6f * door, 0, (j % 2 - 0.5f) * 0.6f, platforms[i], "Untagged", 0.5f, 1, 0.5f);
 				With<Animation>(man);
-				passengers[i * 4 + j] = With<followTrain>(man);
+				var follow = With<followTrain>(man);
+				follow.menWalkTargets = targets;
+				follow.signals = signals;
+				follow.uiSprite = uiSprites[1];
 			}
-		}
-		foreach (var man in passengers)
-		{
-			man.menWalkTargets = targets;
-			man.signals = signals;
-			man.uiSprite = uiSprites[1];
 		}
 
 		// The train: cab1 in station 0, its door trigger on the left, its cameras, and four coaches behind.
