@@ -162,12 +162,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool Overlaps(Collider other)
-		{
-			var (a0, a1) = bounds;
-			var (b0, b1) = other.bounds;
-			return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
-		}
+		internal static bool Overlap((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) =>
+			a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
 	}
 
 	public class Collision
@@ -227,12 +223,13 @@ namespace UnityEngine
 		{
 			var all = Colliders();
 			var bodies = all.ConvertAll(c => c.body);
+			var boxes = all.ConvertAll(c => c.bounds);
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j] || !a.Overlaps(b)) continue;
+					if ((bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j] || !Collider.Overlap(boxes[i], boxes[j])) continue;
 					now.Add((a, b));
 					if (contacts.Contains((a, b))) continue;
 					if (a.isTrigger || b.isTrigger)
