@@ -102,9 +102,10 @@ public class GameOver : MonoBehaviour {
 		}	
 
 		totalEarning = PlayerPrefs.GetInt ("TotalEarning") + PlayerPrefs.GetInt ("Earning");	
+		PlayerPrefs.SetInt ("Earning", totalEarning);
 		timeTxt.transform.GetComponent<TextMesh>().text = (PlayerPrefs.GetInt ("Timeee")+ "sec").ToString();
 		earningTxt.transform.GetComponent<TextMesh>().text = PlayerPrefs.GetInt ("TotalEarning").ToString();
-		totalEarningTxt.transform.GetComponent<TextMesh>().text = " $ " + PlayerPrefs.GetInt ("TotalEarning");
+		totalEarningTxt.transform.GetComponent<TextMesh>().text = " $ " + totalEarning;
 	}  
 
 	void Update()

@@ -50,7 +50,7 @@ public class waypoints : MonoBehaviour {
 		
 		speed = PlayerPrefs.GetFloat("speed");
 
-        fwd = transform.TransformDirection(transform.forward);
+        fwd = transform.TransformDirection(Vector3.forward);
         
 		
 		temp = target.GetChild(waypoint).transform;

@@ -40,7 +40,7 @@ public class waypoints1 : MonoBehaviour {
 		
 		speed = PlayerPrefs.GetFloat("speed");
 
-        fwd = transform.TransformDirection(transform.forward);
+        fwd = transform.TransformDirection(Vector3.forward);
         
 		
 		temp = target.GetChild(waypoint1).transform;

@@ -35,7 +35,7 @@ public class waypoints2: MonoBehaviour {
 	
 	void LateUpdate () {
 		speed = PlayerPrefs.GetFloat ("speed");
-		fwd = transform.TransformDirection (transform.forward);
+		fwd = transform.TransformDirection (Vector3.forward);
 		temp =target.GetChild (waypoint2) .transform ;
 		if (Physics.Raycast (transform.position + Vector3.up * inc, transform.forward, out hit, 500)) {
 			if (hit.collider.tag == "Collider"||

@@ -34,7 +34,7 @@ public class waypoints3: MonoBehaviour {
 	
 	void LateUpdate () {
 		speed = PlayerPrefs.GetFloat ("speed");
-		fwd = transform.TransformDirection (transform.forward);
+		fwd = transform.TransformDirection (Vector3.forward);
 		temp =target.GetChild (waypoint3) .transform ;
 		if (Physics.Raycast (transform.position + Vector3.up * inc, transform.forward, out hit, 500)) {
 			if (hit.collider.tag == "Collider"||
