@@ -1,36 +1,29 @@
 using UnityEngine;
 
 public class Multires : MonoBehaviour {
-	float x;
-	float y;
-	
-	SpriteRenderer render ;
+	float layoutWidth;
+	float layoutHeight;
 	
 	void  Start () {
-		x=800;
-		y=480;
+		layoutWidth=800;
+		layoutHeight=480;
 		float w=Screen.width;
 		float h=Screen.height;
 		Screen.orientation = ScreenOrientation.Landscape;
-		render  = (SpriteRenderer)GetComponent< SpriteRenderer >().GetComponent<Renderer>();
-		Vector3 spriteSize =  Camera.main.WorldToScreenPoint(render.transform.localScale);
-		float testv;
-		float testv2;
+		float scaleX;
 		float pos;
-		float test;
+		float scaledX;
 		
-		testv=transform.localScale.x;
-		testv2=transform.localScale.y;
+		scaleX=transform.localScale.x;
 		// With an 800x480 layout the factor is (480/800)*aspect, which is 1 at 800x480; at
 		// 1280x720 it is 0.6*1.778 ≈ 1.067.
-		test=(testv*480/800)*w/h;
-		float tes2=(testv2*800/480)*w/h;
+		scaledX=(scaleX*layoutHeight/layoutWidth)*w/h;
 		
-		transform.localScale=new Vector3(test,transform.localScale.y,transform.localScale.z);
+		transform.localScale=new Vector3(scaledX,transform.localScale.y,transform.localScale.z);
 		
 		// The x position uses the same factor, so the sprite keeps its place relative to the
 		// stretched width.
-		pos=((transform.localPosition.x*480)/800)*w/h;
+		pos=((transform.localPosition.x*layoutHeight)/layoutWidth)*w/h;
 		
 		
 	   

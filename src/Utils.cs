@@ -2,22 +2,19 @@ using UnityEngine;
 public class Utils
 {
 	/// <summary>
-	/// Maps an x on an 800-wide layout to pixels, e.g. 400 gives half of Screen.width. The *100 and
-	/// /100 cancel out.
+	/// Maps an x on an 800-wide layout to pixels, e.g. 400 gives half of Screen.width.
 	/// </summary>
 	public static float getX (float valX)
 	{
 		
-		float temp = (valX / 800) * 100;
-		return (temp / 100) * Screen.width;
+		return (valX / 800) * Screen.width;
 		
 		
 	}
 	public static float getY (float valY)
 	{
 		
-		float temp = (valY / 480) * 100;
-		return (temp / 100) * Screen.height;
+		return (valY / 480) * Screen.height;
 		
 		
 		
