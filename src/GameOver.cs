@@ -103,7 +103,7 @@ public class GameOver : MonoBehaviour {
 
 		totalEarning = PlayerPrefs.GetInt ("TotalEarning") + PlayerPrefs.GetInt ("Earning");	
 		PlayerPrefs.SetInt ("Earning", totalEarning);
-		timeTxt.transform.GetComponent<TextMesh>().text = (PlayerPrefs.GetInt ("Timeee")+ "sec").ToString();
+		timeTxt.transform.GetComponent<TextMesh>().text = PlayerPrefs.GetInt ("Timeee")+ "sec";
 		earningTxt.transform.GetComponent<TextMesh>().text = PlayerPrefs.GetInt ("TotalEarning").ToString();
 		totalEarningTxt.transform.GetComponent<TextMesh>().text = " $ " + totalEarning;
 	}  

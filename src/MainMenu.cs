@@ -99,14 +99,7 @@ public class MainMenu : MonoBehaviour
 		if(mhit.collider.gameObject == exitDialogYesButton.gameObject)
         {
             audio.PlayOneShot(adio);
-            if (Application.platform == RuntimePlatform.Android)
-            {
-                Application.Quit();
-            }
-            else
-            {
-				Application.Quit();
-            }
+            Application.Quit();
 			
 			
 		}
