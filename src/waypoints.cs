@@ -13,7 +13,7 @@ public class waypoints : MonoBehaviour {
     public Transform next;
     public Transform next1;
 
-    private float inc = 0.3f;
+    private float rayHeight = 0.3f;
 
     public float brake;
     public Quaternion rotation;
@@ -56,7 +56,7 @@ public class waypoints : MonoBehaviour {
 		temp = target.GetChild(waypoint).transform;
 
 
-        if (Physics.Raycast(transform.position + Vector3.up * inc,transform.forward , out hit, 500)) {
+        if (Physics.Raycast(transform.position + Vector3.up * rayHeight,transform.forward , out hit, 500)) {
             if (hit.collider.tag == "Collider" || hit.collider.tag == "Traffic" || hit.collider.tag == "truck" || hit.collider.tag == "back" || hit.collider.name == "polySurface5" || hit.collider.name == "polySurface26" || hit.collider.name == "polySurface6" || hit.collider.name == "apolySurface27") {
 			
 				Debug.Log(hit.collider.gameObject.name);

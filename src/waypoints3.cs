@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class waypoints3: MonoBehaviour {
 	private int pathCounter;
 	public float speed=2;
-	private float inc= 0.3f;
+	private float rayHeight= 0.3f;
 	public int waypoint3;
 	private Transform target;
 	public Transform next0;
@@ -36,7 +36,7 @@ public class waypoints3: MonoBehaviour {
 		speed = PlayerPrefs.GetFloat ("speed");
 		fwd = transform.TransformDirection (Vector3.forward);
 		temp =target.GetChild (waypoint3) .transform ;
-		if (Physics.Raycast (transform.position + Vector3.up * inc, transform.forward, out hit, 500)) {
+		if (Physics.Raycast (transform.position + Vector3.up * rayHeight, transform.forward, out hit, 500)) {
 			if (hit.collider.tag == "Collider"||
 				hit.collider.tag=="Traffic"||
 				hit.collider.tag=="truck"||
